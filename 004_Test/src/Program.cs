@@ -200,7 +200,7 @@ namespace Test
                     // Run blocks until Form1 closes; only then does Form2 open.
                     Application.Run(new Form1()); 
   
-                    Application.Run(new Form2()); 
+                    Application.Run(new ConfigTest.Form1()); 
                 }
             }
             else//Fichier de liste de mot non trouve

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the user. Each tick of a timer made on the test's thread looks at the top window: a
+/// message box keeps its text in Messages and is answered by the next "Yes"/"No" of the script
+/// (else OK), a file dialog takes the next file name of the script, and any other window runs
+/// the next step of the script made for its type.
+/// </summary>
+sealed class Ui : IDisposable
+{
+    public readonly List<string> Messages = new List<string>();
+    readonly Queue<object> script = new Queue<object>();
+    readonly Timer timer = new Timer { Interval = 30 };
+    readonly DateTime deadline = DateTime.Now.AddSeconds(30);
+
+    public Ui(params string[] answers)
+    {
+        foreach (var a in answers) script.Enqueue(a);
+        timer.Tick += Tick;
+        timer.Start();
+    }
+
+    public Ui Then<T>(Action<T> step) where T : Form
+    {
+        script.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), f => step((T)f)));
+        return this;
+    }
+
+    public Ui Answer(string answer) { script.Enqueue(answer); return this; }
+
+    public void Dispose() { timer.Dispose(); }
+
+    void Tick(object sender, EventArgs e)
+    {
+        if (Application.OpenForms.Count == 0) return;
+        var top = Application.OpenForms[Application.OpenForms.Count - 1];
+        var next = script.Count > 0 ? script.Peek() : null;
+        var kind = top.GetType().Name;
+        if (DateTime.Now > deadline) top.Close(); // a window the script did not expect: the test fails, not hangs
+        if (kind == "MessageBoxForm")
+        {
+            Messages.Add((string)Field(top, "msgbox_text"));
+            var answer = "OK";
+            if ("Yes".Equals(next) || "No".Equals(next)) answer = (string)script.Dequeue();
+            Click(top, answer);
+        }
+        else if (kind == "DialogForm" && next is string)
+        {
+            var box = Controls(top).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*."));
+            box.Text = (string)script.Dequeue();
+            var button = Controls(top).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save");
+            button.PerformClick();
+        }
+        else if (next is KeyValuePair<Type, Action<Form>> step && step.Key.IsInstanceOfType(top))
+        {
+            script.Dequeue();
+            top.BeginInvoke(step.Value, top);
+        }
+    }
+
+    public static IEnumerable<Control> Controls(Control c) =>
+        c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+
+    public static Control Find(Form f, string name) => f.Controls.Find(name, true)[0];
+
+    public static void Click(Form f, string text) =>
+        Controls(f).OfType<Button>().First(b => b.Text == text || b.Name == text).PerformClick();
+
+    public static object Field(object o, string name) =>
+        o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
+
+    /// <summary>Runs a program's Main as its exe starts it.</summary>
+    public static void Main(string type, params object[] args) =>
+        Type.GetType(type, true).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args.Length == 0 && type.StartsWith("Test.") ? null : new object[] { args.Length == 0 ? new string[0] : args[0] });
+}
+
+/// <summary>A fresh working folder for each test, removed after it.</summary>
+public abstract class InFolder : IDisposable
+{
+    protected readonly string Dir = Path.Combine(Path.GetTempPath(), "tv" + Guid.NewGuid().ToString("N"));
+    readonly string old = Directory.GetCurrentDirectory();
+
+    protected InFolder()
+    {
+        Directory.CreateDirectory(Dir);
+        Directory.SetCurrentDirectory(Dir);
+    }
+
+    protected void Write(string file, params string[] lines) => File.WriteAllLines(Path.Combine(Dir, file), lines);
+
+    public void Dispose()
+    {
+        Directory.SetCurrentDirectory(old);
+        Directory.Delete(Dir, true);
+    }
+}
