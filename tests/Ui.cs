@@ -36,7 +36,14 @@ sealed class Ui : IDisposable
 
     public Ui Answer(string answer) { script.Enqueue(answer); return this; }
 
-    public void Dispose() { timer.Dispose(); }
+    Exception error;
+
+    /// <summary>Ends the script; a step that failed fails the test here.</summary>
+    public void Dispose()
+    {
+        timer.Dispose();
+        if (error != null) throw new Exception("step failed", error);
+    }
 
     void Tick(object sender, EventArgs e)
     {
@@ -62,7 +69,11 @@ sealed class Ui : IDisposable
         else if (next is KeyValuePair<Type, Action<Form>> step && step.Key.IsInstanceOfType(top))
         {
             script.Dequeue();
-            top.BeginInvoke(step.Value, top);
+            top.BeginInvoke((Action)(() =>
+            {
+                try { step.Value(top); }
+                catch (Exception ex) { error = error ?? ex; top.Close(); }
+            }));
         }
     }
 
@@ -74,12 +85,18 @@ sealed class Ui : IDisposable
     public static void Click(Form f, string text) =>
         Controls(f).OfType<Button>().First(b => b.Text == text || b.Name == text).PerformClick();
 
-    public static object Field(object o, string name) =>
-        o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).GetValue(o);
+    const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+    public static object Field(object o, string name) => o.GetType().GetField(name, All).GetValue(o);
+
+    public static object Call(object o, string name) => o.GetType().GetMethod(name, All).Invoke(o, new object[] { null, EventArgs.Empty });
 
     /// <summary>Runs a program's Main as its exe starts it.</summary>
-    public static void Main(string type, params object[] args) =>
-        Type.GetType(type, true).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args.Length == 0 && type.StartsWith("Test.") ? null : new object[] { args.Length == 0 ? new string[0] : args[0] });
+    public static void Main(string type, params string[] args)
+    {
+        var main = Type.GetType(type, true).GetMethod("Main", All);
+        main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args });
+    }
 }
 
 /// <summary>A fresh working folder for each test, removed after it.</summary>

@@ -888,6 +888,7 @@ namespace Test
 			string jpFR = "***";
 			bool find = false;
 
+			if(File.Exists(ProgConf.outputFile))
 			using(StreamReader sr = new StreamReader(ProgConf.outputFile, System.Text.Encoding.UTF8)){
 				string line;
 				line = sr.ReadLine();

@@ -1,0 +1,218 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Test;
+using Xunit;
+
+public class QuizTests : InFolder
+{
+    static readonly string[] Words = { "猫,chat", "犬,chien", "鳥,oiseau" };
+
+    public QuizTests() { Reset("liste.txt"); }
+
+    /// <summary>What one run of TestVocab.exe starts with: its config.cfg, and Form1's and ProgConf's static fields.</summary>
+    void Reset(string list)
+    {
+        GC.Collect(); // Main leaves config.cfg open until its reader is collected
+        GC.WaitForPendingFinalizers();
+        Write("config.cfg", "langue1=Japonais", "langue2=Francais", "InputFile=" + list, "OutputFile=critique.txt");
+        foreach (var name in new[] { "myTimer", "timerLabel", "timerDefilement" })
+        {
+            var field = typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
+            ((Timer)field.GetValue(null)).Dispose();
+            field.SetValue(null, new Timer());
+        }
+        Form1.currentVocab = -1; Form1.history = 0; Form1.edition = 0; Form1.mode = "jp"; Form1.lastState = "Hidden";
+        Form1.isDefilement = false; Form1.vocabALOld = new ArrayList(); ProgConf.seconds = 0;
+    }
+
+    static string Text(Form f, string name) => Ui.Find(f, name).Text;
+
+    /// <summary>Runs TestVocab.exe's Main; the quiz's steps, then the configuration window is closed.</summary>
+    static List<string> Run(Ui ui, bool quiz = true)
+    {
+        if (quiz) ui.Then<Form1>(f => f.Close()).Then<ConfigTest.Form1>(f => f.Close());
+        using (ui) Ui.Main("Test.Program, TestVocab");
+        return ui.Messages;
+    }
+
+    [Fact]
+    public void StartLoadsTheListAndResumesTheClock()
+    {
+        Write("liste.txt", new[] { "###time,125" }.Concat(Words).ToArray());
+        string[] seen = null;
+        var messages = Run(new Ui().Then<Form1>(f => seen = new[] { Text(f, "labelWordsLeft"), Text(f, "labelTimer"), Text(f, "textBoxJp") }));
+        Assert.Equal("3　Mots chargés", messages[0]);
+        Assert.Equal("Mots restants : 3", seen[0]);
+        Assert.Equal("Temps : 02:05", seen[1]);
+        Assert.Contains(seen[2] + "," , Words.Select(w => w.Split(',')[0] + ","));
+    }
+
+    [Fact]
+    public void CorruptListLoadsTheGoodLinesOnYesAndEndsOnNo()
+    {
+        Write("liste.txt", "猫,chat", "mauvaise", "犬,", "鳥,oiseau");
+        string left = null;
+        var messages = Run(new Ui("Yes").Then<Form1>(f => left = Text(f, "labelWordsLeft")));
+        Assert.StartsWith("Fichier d'entrée corrompue a la ligne : 1.", messages[0]);
+        Assert.Equal("2　Mots chargés", messages[1]);
+        Assert.Equal("Mots restants : 2", left);
+
+        Reset("liste.txt");
+        messages = Run(new Ui("No").Then<Form1>(f => left = "ouvert"), false);
+        Assert.Single(messages);
+        Assert.Equal("Mots restants : 2", left);
+    }
+
+    [Fact]
+    public void QuizShowsEachWordOnceThenCongratulatesAndOpensTheConfiguration()
+    {
+        Write("liste.txt", Words);
+        var seen = new List<string>();
+        var ui = new Ui();
+        for (int i = 0; i < 3; i++)
+            ui.Then<Form1>(f =>
+            {
+                Assert.False(Ui.Find(f, "textBoxFr").Visible);
+                Ui.Click(f, "Voir");
+                Assert.True(Ui.Find(f, "textBoxFr").Visible);
+                seen.Add(Text(f, "labelWordsLeft") + " " + Text(f, "textBoxJp") + "," + Text(f, "textBoxFr"));
+            }).Then<Form1>(f => Ui.Click(f, "Suivant"));
+        bool configuration = false;
+        ui.Then<ConfigTest.Form1>(f => { configuration = true; f.Close(); });
+        var messages = Run(ui, false);
+        Assert.Equal(new[] { "Mots restants : 3", "Mots restants : 2", "Mots restants : 1" }, seen.Select(s => s.Substring(0, 17)));
+        Assert.Equal(Words.OrderBy(w => w), seen.Select(s => s.Substring(18)).OrderBy(w => w));
+        Assert.StartsWith("Félicitation, vous avez fini la liste de vocabulaire de 3 mots", messages[1]);
+        Assert.True(configuration);
+    }
+
+    [Fact]
+    public void MissingListStartsTheConfiguration()
+    {
+        var bin = AppDomain.CurrentDomain.BaseDirectory;
+        foreach (var file in Directory.GetFiles(bin, "System.*.dll").Concat(new[] { Path.Combine(bin, "Configure TestVocab.exe") }))
+            File.Copy(file, Path.Combine(Dir, Path.GetFileName(file)));
+        var messages = Run(new Ui(), false);
+        Assert.Equal(new[] { "Liste de vocabulaire non présente a l'emplacement : liste.txt" }, messages);
+        var started = Process.GetProcesses().Where(p => Command(p).Contains("Configure TestVocab.exe")).ToList();
+        System.Threading.Thread.Sleep(1000);
+        Assert.Single(started);
+        Assert.False(started[0].HasExited);
+        started[0].Kill();
+    }
+
+    static string Command(Process p)
+    {
+        try { return File.ReadAllText("/proc/" + p.Id + "/cmdline"); }
+        catch (IOException) { return ""; }
+    }
+
+    static string Pair(Form f) => Text(f, "textBoxJp") + "," + Text(f, "textBoxFr");
+
+    [Fact]
+    public void ChangingDirectionAsksTheOtherSide()
+    {
+        Write("liste.txt", Words);
+        var seen = new List<object>();
+        Run(new Ui().Then<Form1>(f =>
+        {
+            Ui.Click(f, "Changer de sens");
+            seen.AddRange(new object[] { Text(f, "labelMode"), Ui.Find(f, "textBoxJp").Visible, Ui.Find(f, "textBoxFr").Visible });
+            Ui.Click(f, "Voir");
+            seen.AddRange(new object[] { Ui.Find(f, "textBoxJp").Visible, Pair(f) });
+        }));
+        Assert.Equal(new object[] { "Mode actuel : Francais", false, true, true }, seen.Take(4));
+        Assert.Contains(seen[4], Words);
+    }
+
+    [Fact]
+    public void PreviousAndForwardWalkThroughTheShownWords()
+    {
+        Write("liste.txt", Words);
+        var seen = new List<string>();
+        Run(new Ui().Then<Form1>(f =>
+        {
+            foreach (var button in new[] { "Voir", "Suivant", "Voir", "Précédent", "Précédent", "Suivant" })
+            {
+                Ui.Click(f, button);
+                seen.Add(Pair(f));
+            }
+        }));
+        Assert.Equal(new[] { seen[0], seen[2], seen[2], seen[0], seen[0], seen[2] }, seen);
+        Assert.NotEqual(seen[0], seen[2]);
+    }
+
+    [Fact]
+    public void SaveAppendsToANewCriticalListAndAsksBeforeADuplicate()
+    {
+        Write("liste.txt", Words);
+        string word = null;
+        var messages = Run(new Ui().Then<Form1>(f => { Ui.Click(f, "Voir"); word = Pair(f); Ui.Click(f, "Enregitrer"); })
+            .Then<Form1>(f => Ui.Click(f, "Enregitrer")).Answer("Yes")
+            .Then<Form1>(f => Ui.Click(f, "Enregitrer")).Answer("No"));
+        Assert.Equal(new[] { word, word }, File.ReadAllLines("critique.txt"));
+        Assert.Equal(2, messages.Count(m => m.StartsWith("Le mot est déjà présent dans la liste critique")));
+    }
+
+    [Fact]
+    public void ProgressFileHoldsTheTimeAndTheWordsLeftAndLoadsAgain()
+    {
+        Write("liste.txt", new[] { "###time,60" }.Concat(Words).ToArray());
+        string first = null;
+        Run(new Ui().Then<Form1>(f => { Ui.Click(f, "Voir"); first = Pair(f); Ui.Click(f, "Suivant"); Ui.Click(f, "Enregistrer progression"); })
+            .Answer(Path.Combine(Dir, "progression.txt")));
+        var saved = File.ReadAllLines("progression.txt");
+        Assert.Matches("^###time,6[0-9]$", saved[0]);
+        Assert.Equal(Words.Where(w => w != first).OrderBy(w => w), saved.Skip(1).OrderBy(w => w));
+
+        Reset("progression.txt");
+        string left = null;
+        var messages = Run(new Ui().Then<Form1>(f => left = Text(f, "labelWordsLeft") + " " + Text(f, "labelTimer")));
+        Assert.Equal("2　Mots chargés", messages[0]);
+        Assert.Equal("Mots restants : 2 Temps : " + saved[0].Replace("###time,6", "01:0"), left);
+    }
+
+    [Fact]
+    public void EditedWordIsWrittenBackAtItsLine()
+    {
+        Write("liste.txt", Words);
+        string shown = null;
+        Run(new Ui().Then<Form1>(f =>
+        {
+            shown = Text(f, "textBoxJp");
+            Ui.Click(f, "Editer");
+            Ui.Find(f, "textBoxJp").Text = "corrigé";
+            Ui.Click(f, "buttonSaveJpText");
+        }));
+        Assert.Equal(Words.Select(w => w.StartsWith(shown + ",") ? "corrigé," + w.Split(',')[1] : w), File.ReadAllLines("liste.txt"));
+    }
+
+    [Fact]
+    public void AutoAdvanceShowsThenAdvancesAndTheSliderSetsItsSpeed()
+    {
+        Write("liste.txt", Words);
+        var seen = new List<string>();
+        Func<Form, string> state = f => Ui.Find(f, "textBoxFr").Visible + " " + Text(f, "buttonView") + " " + Text(f, "labelWordsLeft");
+        Run(new Ui().Then<Form1>(f =>
+        {
+            Ui.Click(f, "Activer");
+            seen.Add(Form1.timerDefilement.Enabled + " " + Text(f, "buttonActiveDefilement"));
+            f.timerDefilementProcessor(Form1.timerDefilement, EventArgs.Empty);
+            seen.Add(state(f));
+            f.timerDefilementProcessor(Form1.timerDefilement, EventArgs.Empty);
+            seen.Add(state(f));
+            ((TrackBar)Ui.Find(f, "trackBarDefilement")).Value = 40;
+            Ui.Call(f, "trackBarDefilement_Scroll");
+            seen.Add(Form1.timerDefilement.Interval + " " + Form1.timerDefilement.Enabled);
+            Ui.Click(f, "Desactiver");
+            seen.Add(Form1.timerDefilement.Enabled + " " + Text(f, "buttonActiveDefilement"));
+        }));
+        Assert.Equal(new[] { "True Desactiver", "True Suivant Mots restants : 3", "False Voir Mots restants : 2", "583 True", "False Activer" }, seen);
+    }
+}
