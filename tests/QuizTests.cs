@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Test;
@@ -214,5 +216,44 @@ public class QuizTests : InFolder
             seen.Add(Form1.timerDefilement.Enabled + " " + Text(f, "buttonActiveDefilement"));
         }));
         Assert.Equal(new[] { "True Desactiver", "True Suivant Mots restants : 3", "False Voir Mots restants : 2", "583 True", "False Activer" }, seen);
+    }
+
+    [Fact]
+    public void DictionaryButtonOpensThePageOfAWordTheSiteKnows()
+    {
+        var stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
+        int entry = Array.FindIndex(File.ReadAllLines(Path.Combine(stubs, "mots.txt")), l => l.StartsWith("鳥;")) + 1;
+        var browser = Path.Combine(Dir, "http:/www.dictionnaire-japonais.com/vocabulaire_" + entry + ".html");
+        Directory.CreateDirectory(Path.GetDirectoryName(browser));
+        File.WriteAllText(browser, "#!/bin/sh\nbasename \"$0\" >> '" + Dir + "/navigateur.txt'\n");
+        Process.Start("chmod", "+x '" + browser + "'").WaitForExit();
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var site = Process.Start("python3", "'" + stubs + "/dictionnaire_japonais.py' " + port);
+        var proxy = WebRequest.DefaultWebProxy;
+        try
+        {
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+            for (int i = 0; i < 100 && !Listening(port); i++) System.Threading.Thread.Sleep(100);
+            Write("liste.txt", "鳥,oiseau", "象,éléphant");
+            var messages = Run(new Ui().Then<Form1>(f => Ui.Call(f, "buttonOpenDicoClick"))
+                .Then<Form1>(f => { Ui.Click(f, "Voir"); Ui.Click(f, "Suivant"); Ui.Call(f, "buttonOpenDicoClick"); }));
+            Assert.Equal(new[] { "Le mot n'a pas été trouvé ..." }, messages.Skip(1));
+            for (int i = 0; i < 50 && !File.Exists("navigateur.txt"); i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal(new[] { "vocabulaire_" + entry + ".html" }, File.ReadAllLines("navigateur.txt"));
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = proxy;
+            site.Kill();
+        }
+    }
+
+    static bool Listening(int port)
+    {
+        try { new TcpClient("127.0.0.1", port).Close(); return true; }
+        catch (SocketException) { return false; }
     }
 }
