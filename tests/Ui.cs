@@ -9,7 +9,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the user. Each tick of a timer made on the test's thread looks at the top window: a
+/// Plays the user. Each tick of a timer made on the test's thread looks at the top window (a
+/// message box first, as the file dialog's own boxes are not always last in OpenForms): a
 /// message box keeps its text in Messages and is answered by the next "Yes"/"No" of the script
 /// (else OK), a file dialog takes the next file name of the script, and any other window runs
 /// the next step of the script made for its type.
@@ -48,7 +49,8 @@ sealed class Ui : IDisposable
     void Tick(object sender, EventArgs e)
     {
         if (Application.OpenForms.Count == 0) return;
-        var top = Application.OpenForms[Application.OpenForms.Count - 1];
+        var forms = Application.OpenForms.Cast<Form>();
+        var top = forms.LastOrDefault(f => f.GetType().Name == "MessageBoxForm") ?? forms.Last();
         var next = script.Count > 0 ? script.Peek() : null;
         var kind = top.GetType().Name;
         if (DateTime.Now > deadline) top.Close(); // a window the script did not expect: the test fails, not hangs
@@ -64,7 +66,7 @@ sealed class Ui : IDisposable
             var box = Controls(top).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("*."));
             box.Text = (string)script.Dequeue();
             var button = Controls(top).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save");
-            button.PerformClick();
+            top.BeginInvoke((Action)button.PerformClick); // Open may show a message box of its own
         }
         else if (next is KeyValuePair<Type, Action<Form>> step && step.Key.IsInstanceOfType(top))
         {
@@ -108,10 +110,17 @@ public abstract class InFolder : IDisposable
     protected InFolder()
     {
         Directory.CreateDirectory(Dir);
+        // Mono's file dialog reopens its last folder (~/.mono/mwf_config) and refuses any name while
+        // that folder, at times the Desktop, is missing.
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
         Directory.SetCurrentDirectory(Dir);
     }
 
-    protected void Write(string file, params string[] lines) => File.WriteAllLines(Path.Combine(Dir, file), lines);
+    protected void Write(string file, params string[] lines)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Dir, file)));
+        File.WriteAllLines(Path.Combine(Dir, file), lines);
+    }
 
     public void Dispose()
     {

@@ -86,7 +86,8 @@ namespace ConfigTest
 
 		/// <summary>
 		/// Returns s2 relative to folder s1 when both start with the same character, otherwise s2
-		/// unchanged. Example: s1 "C:\a\b", s2 "C:\a\c\f.txt" gives "..\c\f.txt".
+		/// unchanged, split and joined on Path.DirectorySeparatorChar. Example on Windows: s1 "C:\a\b",
+		/// s2 "C:\a\c\f.txt" gives "..\c\f.txt"; with '/': "/a/b" and "/a/c/f.txt" give "../c/f.txt".
 		/// </summary>
 		public string getRelativePath(string s1, string s2)
 		{
@@ -94,11 +95,11 @@ namespace ConfigTest
 			{
 				String path = "";
 				String fileName = "";
-				if (s1.EndsWith("\\"))
+				if (s1.EndsWith(Path.DirectorySeparatorChar.ToString()))
 				{
 					s1 = s1.Substring(0, s1.Length - 1);
 				}
-				char[] delimiterChars = { '\\' };
+				char[] delimiterChars = { Path.DirectorySeparatorChar };
 				String[] parsed2 = s2.Split(delimiterChars);
 				
 				fileName = parsed2[parsed2.Length - 1];
@@ -109,7 +110,7 @@ namespace ConfigTest
 					{
 						if (i != parsed2.Length - 2)
 						{
-							originS2 = originS2 + parsed2[i] + "\\";
+							originS2 = originS2 + parsed2[i] + Path.DirectorySeparatorChar;
 						}
 						else
 						{
@@ -130,7 +131,7 @@ namespace ConfigTest
 					char s2_0 = s2[0];
 
 					if (s1_0.Equals(s2_0)) {
-						char[] delimiterChars1 = { '\\' };
+						char[] delimiterChars1 = { Path.DirectorySeparatorChar };
 						String[] parsed = s1.Split(delimiterChars1);
 						String[] parsed1 = s2.Split(delimiterChars1);
 
@@ -143,11 +144,11 @@ namespace ConfigTest
 						}
 						for (int i = 0; i < (parsed.Length - cnt); i++)
 						{
-							path += "..\\";
+							path += ".." + Path.DirectorySeparatorChar;
 						}
 						for (int i = 0; i < (parsed1.Length - cnt); i++)
 						{
-							path = path + parsed1[cnt + i] + "\\";
+							path = path + parsed1[cnt + i] + Path.DirectorySeparatorChar;
 						}
 						path += fileName;
 					}
