@@ -98,6 +98,7 @@ sealed class Ui : IDisposable
     {
         var main = Type.GetType(type, true).GetMethod("Main", All);
         main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args });
+        Application.DoEvents(); // takes the quit message that Application.Exit leaves for the next dialog
     }
 }
 

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using Xunit;
+
+public class ListToolTests : InFolder
+{
+    /// <summary>Runs a list tool's Main on liste.txt, answering its dialogs, with `typed` on standard input.</summary>
+    Ui Run(string program, string typed = "")
+    {
+        Console.SetIn(new StringReader(typed));
+        var ui = new Ui(Path.Combine(Dir, "liste.txt"), Path.Combine(Dir, "sortie.txt"));
+        using (ui) Ui.Main(program);
+        return ui;
+    }
+
+    [Fact]
+    public void ConsoleApplication29TurnsTheFirstTypedCharacterIntoAComma()
+    {
+        Write("liste.txt", "a;b;c", "sans");
+        Run("ConsoleApplication29.Program, ConsoleApplication29", ";\n");
+        Assert.Equal(new[] { "a,b;c", "sans," }, File.ReadAllLines("sortie.txt"));
+    }
+
+    [Fact]
+    public void ConsoleApplication30TurnsTheCommasAfterTheFirstIntoTheTypedSymbol()
+    {
+        Write("liste.txt", "a,b,c", "sans");
+        Run("ConsoleApplication30.Program, ConsoleApplication30", ";\n");
+        Assert.Equal(new[] { "a,b;c", "sans," }, File.ReadAllLines("sortie.txt"));
+    }
+
+    [Fact]
+    public void TradListTranslatesWithDicoTxtAndFallsBackOnTheList()
+    {
+        const string program = "Test___TradList.Program, Test___TradList";
+        Write("liste.txt", "猫,minou", "いぬ", "象,éléphant", "竜");
+        var missing = Run(program);
+        Assert.Equal("Il manque le fichier \"dico.txt\", le programme va se terminer", missing.Messages[2]);
+        Assert.False(File.Exists("sortie.txt"));
+
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dico.txt"), Path.Combine(Dir, "dico.txt"));
+        var ui = Run(program);
+        Assert.Equal(new[] { "猫,chat", "いぬ,chien", "象,éléphant", "竜," }, File.ReadAllLines("sortie.txt"));
+        Assert.Equal("La liste a été traduite à " + 50.ToString("0.00") + "%\n" + 25.ToString("0.00") +
+            "% ont été récupérés de la liste initiale\nSoit un total de " + 75.ToString("0.00") + "% de mots disponibles", ui.Messages[2]);
+    }
+}
