@@ -9,8 +9,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the user. Each tick of a timer made on the test's thread looks at the top window (a
-/// message box first, as the file dialog's own boxes are not always last in OpenForms): a
+/// Plays the user. Each tick of a timer made on the test's thread looks at the top window: a
 /// message box keeps its text in Messages and is answered by the next "Yes"/"No" of the script
 /// (else OK), a file dialog takes the next file name of the script, and any other window runs
 /// the next step of the script made for its type.
@@ -49,8 +48,7 @@ sealed class Ui : IDisposable
     void Tick(object sender, EventArgs e)
     {
         if (Application.OpenForms.Count == 0) return;
-        var forms = Application.OpenForms.Cast<Form>();
-        var top = forms.LastOrDefault(f => f.GetType().Name == "MessageBoxForm") ?? forms.Last();
+        var top = Application.OpenForms[Application.OpenForms.Count - 1];
         var next = script.Count > 0 ? script.Peek() : null;
         var kind = top.GetType().Name;
         if (DateTime.Now > deadline) top.Close(); // a window the script did not expect: the test fails, not hangs
