@@ -83,7 +83,7 @@ public class QuizTests : InFolder
                 Assert.False(Ui.Find(f, "textBoxFr").Visible);
                 Ui.Click(f, "Voir");
                 Assert.True(Ui.Find(f, "textBoxFr").Visible);
-                seen.Add(Text(f, "labelWordsLeft") + " " + Text(f, "textBoxJp") + "," + Text(f, "textBoxFr"));
+                seen.Add(Text(f, "labelWordsLeft") + " " + Pair(f));
             }).Then<Form1>(f => Ui.Click(f, "Suivant"));
         bool configuration = false;
         ui.Then<ConfigTest.Form1>(f => { configuration = true; f.Close(); });
