@@ -219,6 +219,29 @@ public class QuizTests : InFolder
     }
 
     [Fact]
+    public void AutoAdvanceRunsAOneWordListToItsEndAndStops()
+    {
+        Write("liste.txt", "猫,chat");
+        string shown = null;
+        var ui = new Ui().Then<Form1>(f =>
+        {
+            Ui.Click(f, "Activer");
+            ((TrackBar)Ui.Find(f, "trackBarDefilement")).Value = 40;
+            Ui.Call(f, "trackBarDefilement_Scroll");
+            Form1.timerDefilement.Tick += (s, e) => shown = shown ?? Ui.Find(f, "textBoxFr").Visible + " " + Pair(f);
+        }).Then<ConfigTest.Form1>(f =>
+        {
+            var end = DateTime.Now.AddSeconds(1.5); // longer than one tick of the auto-advance
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+            f.Close();
+        });
+        var messages = Run(ui, false);
+        Assert.Equal("True 猫,chat", shown);
+        Assert.Equal(2, messages.Count);
+        Assert.StartsWith("Félicitation, vous avez fini la liste de vocabulaire de 1 mots", messages[1]);
+    }
+
+    [Fact]
     public void DictionaryButtonOpensThePageOfAWordTheSiteKnows()
     {
         var stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));

@@ -111,7 +111,7 @@ namespace Test
 
 		public void LoadNewTexts(){
 			//Si il reste d'autres mots à traduire
-			if(vocabAL.Count != 1){
+			if(vocabAL.Count != 1 || currentVocab == -1){
 				DeleteCurrentText();
 
 				//On selectionne un nouveau mot au hasard
@@ -125,6 +125,7 @@ namespace Test
 				//On rajoute le vocab à l'historique
 				AddToHistory();
 			}else{
+				timerDefilement.Stop();
 				// One more second is added before the final time is reported.
 				seconds ++;
 				int minute = seconds / 60;
