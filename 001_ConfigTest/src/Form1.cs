@@ -166,6 +166,8 @@ namespace ConfigTest
 			OpenFileDialog dlg = new OpenFileDialog();
 			dlg.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
 			dlg.DefaultExt = ".txt";
+			// The paths are kept relative to currDir, so the dialog must leave the working folder as it was.
+			dlg.RestoreDirectory = true;
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				if (dlg.CheckFileExists)
@@ -183,6 +185,7 @@ namespace ConfigTest
 			dlg.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
 			dlg.DefaultExt = ".txt";
 			dlg.OverwritePrompt = false;
+			dlg.RestoreDirectory = true;
 			if (dlg.ShowDialog() == DialogResult.OK)
 			{
 				if (dlg.CheckPathExists)

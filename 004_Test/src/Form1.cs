@@ -829,6 +829,8 @@ namespace Test
 			//and cvs (excel parsable comma separated files) files
 			saveFileDialog.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
 			saveFileDialog.DefaultExt = ".txt";
+			// The lists and config.cfg are read relative to the working folder, which the dialog must not change.
+			saveFileDialog.RestoreDirectory = true;
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				//try to save the file
