@@ -4,11 +4,11 @@ using Xunit;
 
 public class ListToolTests : InFolder
 {
-    /// <summary>Runs a list tool's Main on liste.txt, answering its dialogs, with `typed` on standard input.</summary>
-    Ui Run(string program, string typed = "")
+    /// <summary>Runs a list tool's Main with `typed` on standard input, answering its dialogs (by default liste.txt, then sortie.txt).</summary>
+    Ui Run(string program, string typed = "", params string[] answers)
     {
         Console.SetIn(new StringReader(typed));
-        var ui = new Ui(Path.Combine(Dir, "liste.txt"), Path.Combine(Dir, "sortie.txt"));
+        var ui = new Ui(answers.Length > 0 ? answers : new[] { Path.Combine(Dir, "liste.txt"), Path.Combine(Dir, "sortie.txt") });
         using (ui) Ui.Main(program);
         return ui;
     }
@@ -25,7 +25,11 @@ public class ListToolTests : InFolder
     public void ConsoleApplication30TurnsTheCommasAfterTheFirstIntoTheTypedSymbol()
     {
         Write("liste.txt", "a,b,c", "sans");
-        Run("ConsoleApplication30.Program, ConsoleApplication30", ";\n");
+        const string program = "ConsoleApplication30.Program, ConsoleApplication30";
+        Run(program, ";\n", "Cancel");
+        Run(program, ";\n", Path.Combine(Dir, "liste.txt"), "Cancel");
+        Assert.False(File.Exists("sortie.txt"));
+        Run(program, ";\n");
         Assert.Equal(new[] { "a,b;c", "sans," }, File.ReadAllLines("sortie.txt"));
     }
 

@@ -11,7 +11,7 @@ using Xunit;
 /// <summary>
 /// Plays the user. Each tick of a timer made on the test's thread looks at the top window: a
 /// message box keeps its text in Messages and is answered by the next "Yes"/"No" of the script
-/// (else OK), a file dialog takes the next file name of the script, and any other window runs
+/// (else OK), a file dialog takes the next file name of the script or "Cancel", and any other window runs
 /// the next step of the script made for its type.
 /// </summary>
 sealed class Ui : IDisposable
@@ -58,6 +58,11 @@ sealed class Ui : IDisposable
             var answer = "OK";
             if ("Yes".Equals(next) || "No".Equals(next)) answer = (string)script.Dequeue();
             Click(top, answer);
+        }
+        else if (kind == "DialogForm" && "Cancel".Equals(next))
+        {
+            script.Dequeue();
+            top.BeginInvoke((Action)(() => Click(top, "Cancel")));
         }
         else if (kind == "DialogForm" && next is string)
         {

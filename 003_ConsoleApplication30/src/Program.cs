@@ -26,6 +26,9 @@ namespace ConsoleApplication30
             {
                 csvpath = fd.FileName;
             }
+            // A cancelled dialog leaves no path: the program ends without converting anything.
+            if (csvpath == "")
+                return;
 
 
             MessageBox.Show("Créer un enregistrement pour la liste convertie");
@@ -36,6 +39,8 @@ namespace ConsoleApplication30
             {
                 savepath = sfd.FileName;
             }
+            if (savepath == "")
+                return;
 
 
             Console.WriteLine("Choisir un caractère (ou plusieurs) pour remplacer les virgules (sauf la première) de chaque ligne");
