@@ -20,8 +20,6 @@ public class QuizTests : InFolder
     /// <summary>What one run of TestVocab.exe starts with: its config.cfg, and Form1's and ProgConf's static fields.</summary>
     void Reset(string list)
     {
-        GC.Collect(); // Main leaves config.cfg open until its reader is collected
-        GC.WaitForPendingFinalizers();
         Write("config.cfg", "langue1=Japonais", "langue2=Francais", "InputFile=" + list, "OutputFile=critique.txt");
         foreach (var name in new[] { "myTimer", "timerLabel", "timerDefilement" })
         {
@@ -181,18 +179,22 @@ public class QuizTests : InFolder
     }
 
     [Fact]
-    public void EditedWordIsWrittenBackAtItsLine()
+    public void EditedWordIsWrittenBackAtItsLineAndStaysShown()
     {
-        Write("liste.txt", Words);
-        string shown = null;
+        Write("liste.txt", new[] { "###time,60" }.Concat(Words).ToArray());
+        string shown = null, after = null;
         Run(new Ui().Then<Form1>(f =>
         {
             shown = Text(f, "textBoxJp");
             Ui.Click(f, "Editer");
             Ui.Find(f, "textBoxJp").Text = "corrigé";
             Ui.Click(f, "buttonSaveJpText");
+            Ui.Click(f, "Quit Edition");
+            Ui.Find(f, "textBoxJp").Text = "tapé"; // outside edit mode, the box takes back the shown word
+            after = Text(f, "textBoxJp");
         }));
-        Assert.Equal(Words.Select(w => w.StartsWith(shown + ",") ? "corrigé," + w.Split(',')[1] : w), File.ReadAllLines("liste.txt"));
+        Assert.Equal(new[] { "###time,60" }.Concat(Words.Select(w => w.StartsWith(shown + ",") ? "corrigé," + w.Split(',')[1] : w)), File.ReadAllLines("liste.txt"));
+        Assert.Equal("corrigé", after);
     }
 
     [Fact]
@@ -214,7 +216,9 @@ public class QuizTests : InFolder
             seen.Add(Form1.timerDefilement.Interval + " " + Form1.timerDefilement.Enabled);
             Ui.Click(f, "Desactiver");
             seen.Add(Form1.timerDefilement.Enabled + " " + Text(f, "buttonActiveDefilement"));
-        }));
+            Ui.Click(f, "Activer");
+            f.Close(); // closed while advancing: no tick may reach the closed quiz
+        }).Then<ConfigTest.Form1>(WaitAndClose), false);
         Assert.Equal(new[] { "True Desactiver", "True Suivant Mots restants : 3", "False Voir Mots restants : 2", "583 True", "False Activer" }, seen);
     }
 
@@ -229,16 +233,18 @@ public class QuizTests : InFolder
             ((TrackBar)Ui.Find(f, "trackBarDefilement")).Value = 40;
             Ui.Call(f, "trackBarDefilement_Scroll");
             Form1.timerDefilement.Tick += (s, e) => shown = shown ?? Ui.Find(f, "textBoxFr").Visible + " " + Pair(f);
-        }).Then<ConfigTest.Form1>(f =>
-        {
-            var end = DateTime.Now.AddSeconds(1.5); // longer than one tick of the auto-advance
-            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
-            f.Close();
-        });
+        }).Then<ConfigTest.Form1>(WaitAndClose);
         var messages = Run(ui, false);
         Assert.Equal("True 猫,chat", shown);
         Assert.Equal(2, messages.Count);
         Assert.StartsWith("Félicitation, vous avez fini la liste de vocabulaire de 1 mots", messages[1]);
+    }
+
+    static void WaitAndClose(Form f)
+    {
+        var end = DateTime.Now.AddSeconds(1.5); // longer than one tick of the auto-advance
+        while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+        f.Close();
     }
 
     [Fact]
@@ -262,8 +268,9 @@ public class QuizTests : InFolder
             for (int i = 0; i < 100 && !Listening(port); i++) System.Threading.Thread.Sleep(100);
             Write("liste.txt", "鳥,oiseau", "象,éléphant");
             var messages = Run(new Ui().Then<Form1>(f => Ui.Call(f, "buttonOpenDicoClick"))
-                .Then<Form1>(f => { Ui.Click(f, "Voir"); Ui.Click(f, "Suivant"); Ui.Call(f, "buttonOpenDicoClick"); }));
-            Assert.Equal(new[] { "Le mot n'a pas été trouvé ..." }, messages.Skip(1));
+                .Then<Form1>(f => { Ui.Click(f, "Voir"); Ui.Click(f, "Suivant"); Ui.Call(f, "buttonOpenDicoClick"); })
+                .Then<Form1>(f => { WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 1); Ui.Call(f, "buttonOpenDicoClick"); })); // the site can't be reached
+            Assert.Equal(new[] { "Le mot n'a pas été trouvé ...", "Le mot n'a pas été trouvé ..." }, messages.Skip(1));
             for (int i = 0; i < 50 && !File.Exists("navigateur.txt"); i++) System.Threading.Thread.Sleep(100);
             Assert.Equal(new[] { "vocabulaire_" + entry + ".html" }, File.ReadAllLines("navigateur.txt"));
         }

@@ -280,9 +280,14 @@ namespace Test
 			// string.
 			string safeName = System.Uri.EscapeUriString(word);
 			string url = "http://www.dictionnaire-japonais.com/rechercher.php?PHPSESSID=&mot="+safeName+"&jpIN=1&frIN=1&search=1&romajiIN=1";
-			// The download sits outside the try block, so network errors from it are not caught
-			// here.
-			string content = client.DownloadString(url);
+			// A site that can't be reached is reported like a word that isn't found.
+			string content;
+			try{
+				content = client.DownloadString(url);
+			}catch{
+				client.Dispose();
+				return false;
+			}
 			client.Dispose();
 			
 			string code = "";
@@ -299,7 +304,7 @@ namespace Test
 				string content3 = content2.Substring(2);
 
 				int position2 = content3.IndexOf("detail(");
-				string fait= content2.Substring(position2,15);
+				string fait= content3.Substring(position2,15);
 
 				// The code is the text between the first "(" and the next ")" of the extracted
 				// snippet.
@@ -342,11 +347,15 @@ namespace Test
 
 			try{
 				using(StreamWriter sr = new StreamWriter(ProgConf.inputFile, false, System.Text.Encoding.UTF8)){
+					// The "###time,N" line the list was loaded with is kept, so the clock still resumes from it.
+					if(ProgConf.seconds != 0){
+						sr.WriteLine("###time,"+ProgConf.seconds);
+					}
 					for(int cmp = 0; cmp < ProgConf.vocabALCopy.Count;cmp++){
 						Vocab v = (Vocab)ProgConf.vocabALCopy.ToArray().GetValue(cmp);
 				
-						// The row index in vocabALCopy stands for the line number, so only row
-						// `ligne` is rewritten. The file is rewritten whole as "jp,fr" lines.
+						// The row index in vocabALCopy stands for the word's number, so only row
+						// `ligne` is rewritten. The words are rewritten whole as "jp,fr" lines.
 						if(cmp != ligne){
 							sr.WriteLine( v.jp+","+v.fr);
 						}else{
@@ -376,6 +385,7 @@ namespace Test
 				labelSavedJP.Visible = true;
 			}
 			//On lance l'evenement qui restaure l'etat visuel de "enregistré"
+			timerLabel.Tick -= new EventHandler(TimerLabelEventProcessor);
 			timerLabel.Tick += new EventHandler(TimerLabelEventProcessor);
 			// The labels are hidden 1.3 s after a save. The tick handler stops the timer, so each
 			// start gives a single tick.
@@ -399,6 +409,8 @@ namespace Test
 		{
 			if( disposing )
 			{
+				// The auto-advance timer is static: no tick may reach the closed quiz.
+				timerDefilement.Stop();
 				if(components != null)
 				{
 					components.Dispose();
@@ -781,10 +793,12 @@ namespace Test
 				buttonEdition.Text = "Editer";
 				
 				// Leaving edit mode reloads the entry currently shown from the history, which
-				// discards unsaved changes in the boxes.
+				// discards unsaved changes in the boxes and keeps the saved ones.
 				Vocab v = (Vocab)vocabALOld.ToArray().GetValue(vocabALOld.Count-1-history);
 				string hfr = v.fr;
 				string hjp = v.jp;
+				textFr = hfr;
+				textJp = hjp;
 				textBoxJp.Text = hjp;
 				textBoxFr.Text = hfr;
 

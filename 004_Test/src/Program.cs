@@ -18,7 +18,7 @@ namespace Test
             String line = "";
             // Config is read by position: lines one to four give lang1, lang2, inputFile and
             // outputFile, each taken after the first '='; later lines are ignored.
-            StreamReader sr;
+            StreamReader sr = null;
             // A missing file or a line without '=' is swallowed here, so the fields keep what was
             // set before the failure and inputFile may stay empty.
             try
@@ -59,6 +59,11 @@ namespace Test
             catch (Exception e)
             {
 
+            }
+            finally
+            {
+                if (sr != null)
+                    sr.Close();
             }
             #endregion
 
@@ -142,8 +147,8 @@ namespace Test
                                 {
                                     string[] array = line.Split(',');
                                     // The tolerant pass skips lines with fewer than two fields or
-                                    // an empty second field, yet a bad ###time value still throws
-                                    // and aborts the load.
+                                    // an empty second field, and a ###time line whose value is not
+                                    // a number.
                                     if (array.Length < 2 || array[1].Equals(string.Empty) || array[1].Equals(""))
                                     {
 
@@ -152,7 +157,9 @@ namespace Test
                                     {
                                         if (array[0].Equals("###time"))
                                         {
-                                            ProgConf.seconds = Int32.Parse(array[1]);
+                                            int time;
+                                            if (Int32.TryParse(array[1], out time))
+                                                ProgConf.seconds = time;
 
                                         }
                                         else
