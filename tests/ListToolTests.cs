@@ -17,7 +17,12 @@ public class ListToolTests : InFolder
     public void ConsoleApplication29TurnsTheFirstTypedCharacterIntoAComma()
     {
         Write("liste.txt", "a;b;c", "sans");
-        Run("ConsoleApplication29.Program, ConsoleApplication29", ";\n");
+        const string program = "ConsoleApplication29.Program, ConsoleApplication29";
+        Run(program, ";\n", "Cancel");
+        Run(program, ";\n", Path.Combine(Dir, "liste.txt"), "Cancel");
+        Run(program, "\n"); // no character typed
+        Assert.False(File.Exists("sortie.txt"));
+        Run(program, ";\n");
         Assert.Equal(new[] { "a,b;c", "sans," }, File.ReadAllLines("sortie.txt"));
     }
 
@@ -43,8 +48,9 @@ public class ListToolTests : InFolder
         Assert.False(File.Exists("sortie.txt"));
 
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dico.txt"), Path.Combine(Dir, "dico.txt"));
+        File.AppendAllLines("dico.txt", new[] { "猫 [びょう] /matou/" });
         var ui = Run(program);
-        Assert.Equal(new[] { "猫,chat", "いぬ,chien", "象,éléphant", "竜," }, File.ReadAllLines("sortie.txt"));
+        Assert.Equal(new[] { "猫,chat/matou", "いぬ,chien", "象,éléphant", "竜," }, File.ReadAllLines("sortie.txt"));
         Assert.Equal("La liste a été traduite à " + 50.ToString("0.00") + "%\n" + 25.ToString("0.00") +
             "% ont été récupérés de la liste initiale\nSoit un total de " + 75.ToString("0.00") + "% de mots disponibles", ui.Messages[2]);
     }

@@ -23,6 +23,9 @@ namespace ConsoleApplication29
             {
                 OldFile = OldFilePath.FileName;
             }
+            // A cancelled dialog leaves no path: the program ends without converting anything.
+            if (OldFile == "")
+                return;
             MessageBox.Show("Créer un enregistrement pour la liste convertie");
             SaveFileDialog NewFilePath = new SaveFileDialog();
             NewFilePath.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
@@ -31,10 +34,14 @@ namespace ConsoleApplication29
             {
                 NewFile = NewFilePath.FileName;
             }
+            if (NewFile == "")
+                return;
             Console.WriteLine("Choisir le premier caractere a remplacer dans chaques lignes (uniquement la premiere occurence de ce caractere sera remplace dans chacune des lignes)");
             string Separator = Console.ReadLine();
-            // If either dialog was cancelled its path stays empty and opening it throws before
-            // anything is written.
+            // An empty answer leaves no character to replace: the program ends before the new
+            // file is created.
+            if (string.IsNullOrEmpty(Separator))
+                return;
             using (var Import = new StreamReader(OldFile, Encoding.UTF8))
             {
                 // Passing false overwrites any existing file at the chosen path instead of
@@ -46,8 +53,7 @@ namespace ConsoleApplication29
                     {
 
                         // Splitting on every occurrence and rejoining means only the first gap
-                        // becomes a comma; an empty answer leaves no first character to split on,
-                        // so this throws.
+                        // becomes a comma.
                         string[] words = Line.Split(Separator[0]);
 
                         string message = "";

@@ -142,6 +142,7 @@ namespace Test___TradList
                     }
                     catch
                     {
+                        MessageBox.Show("Impossible de créer la liste traduite");
                         error = true;
                     }
 
@@ -210,7 +211,7 @@ namespace Test___TradList
             string result = null;
 
             // Every matching line is appended to result, so several dictionary entries for one
-            // word are concatenated into a single string.
+            // word are joined by '/' into a single string.
             foreach (string line in alDico)
             {
                 bool test = false;
@@ -247,6 +248,8 @@ namespace Test___TradList
 
                     if(test)
                     {
+                        if (result != null)
+                            result += "/";
                         string[] splittedLine = line.Split('/');
                         int noTradTour = 0;
                         foreach (string trad in splittedLine)
