@@ -13,13 +13,19 @@ public class ListToolTests : InFolder
         return ui;
     }
 
+    /// <summary>Cancels the open dialog, then the save dialog: each time the tool ends without writing.</summary>
+    void CancelEachDialog(string program)
+    {
+        Run(program, ";\n", "Cancel");
+        Run(program, ";\n", Path.Combine(Dir, "liste.txt"), "Cancel");
+    }
+
     [Fact]
     public void ConsoleApplication29TurnsTheFirstTypedCharacterIntoAComma()
     {
         Write("liste.txt", "a;b;c", "sans");
         const string program = "ConsoleApplication29.Program, ConsoleApplication29";
-        Run(program, ";\n", "Cancel");
-        Run(program, ";\n", Path.Combine(Dir, "liste.txt"), "Cancel");
+        CancelEachDialog(program);
         Run(program, "\n"); // no character typed
         Assert.False(File.Exists("sortie.txt"));
         Run(program, ";\n");
@@ -31,8 +37,7 @@ public class ListToolTests : InFolder
     {
         Write("liste.txt", "a,b,c", "sans");
         const string program = "ConsoleApplication30.Program, ConsoleApplication30";
-        Run(program, ";\n", "Cancel");
-        Run(program, ";\n", Path.Combine(Dir, "liste.txt"), "Cancel");
+        CancelEachDialog(program);
         Assert.False(File.Exists("sortie.txt"));
         Run(program, ";\n");
         Assert.Equal(new[] { "a,b;c", "sans," }, File.ReadAllLines("sortie.txt"));

@@ -797,10 +797,7 @@ namespace Test
 				Vocab v = (Vocab)vocabALOld.ToArray().GetValue(vocabALOld.Count-1-history);
 				string hfr = v.fr;
 				string hjp = v.jp;
-				textFr = hfr;
-				textJp = hjp;
-				textBoxJp.Text = hjp;
-				textBoxFr.Text = hfr;
+				setTextBoxes(hfr, hjp);
 
 				buttonSaveJpText.Enabled = false;
 				buttonSaveFrText.Enabled = false;
