@@ -23,7 +23,7 @@ namespace Test
 		public static string mode = "jp";
 		public static ArrayList vocabAL = new ArrayList();
 		public static ArrayList vocabALOld = new ArrayList();
-		private static System.Windows.Forms.Timer myTimer = new System.Windows.Forms.Timer();	
+		private static System.Windows.Forms.Timer timerClock = new System.Windows.Forms.Timer();	
 		private static System.Windows.Forms.Timer timerLabel = new System.Windows.Forms.Timer();	
 		public static int seconds = 0;
 		public static int history = 0;
@@ -85,10 +85,10 @@ namespace Test
 			labelTimer.Text = timer;
 
 			labelWordsLeft.Text = "Mots restants : " + vocabAL.Count;
-			myTimer.Tick += new EventHandler(TimerEventProcessor);
+			timerClock.Tick += new EventHandler(TimerEventProcessor);
  
-			myTimer.Interval = 1000;
-			myTimer.Start();
+			timerClock.Interval = 1000;
+			timerClock.Start();
 
 			// The dictionary lookup is offered only when the first language is Japanese, ignoring
 			// case.
@@ -165,31 +165,31 @@ namespace Test
 		public void timerDefilementProcessor(Object myObject, EventArgs myEventArgs){
 			if(history == 0){
 				//Voir vientd'être activé
-				bool test = false;
-				if(mode.Equals("jp")&& !textBoxFr.Visible && !test){
+				bool done = false;
+				if(mode.Equals("jp")&& !textBoxFr.Visible && !done){
 					textBoxFr.Visible = true;
 					if(edition == 1){
 						buttonSaveFrText.Enabled = true;
 					}
 					
 					buttonView.Text = "Suivant";
-					test = true;
+					done = true;
 					lastState = "Shown";
 				}
 
-				if(mode.Equals("fr")&& !textBoxJp.Visible && !test){
+				if(mode.Equals("fr")&& !textBoxJp.Visible && !done){
 					textBoxJp.Visible = true;
 					if(edition == 1){
 						buttonSaveJpText.Enabled = true;
 					}
 
 					buttonView.Text = "Suivant";
-					test = true;
+					done = true;
 					lastState = "Shown";
 				}
 
 				//Suivant vient d'être activé
-				if(mode.Equals("jp")&& textBoxFr.Visible && !test){
+				if(mode.Equals("jp")&& textBoxFr.Visible && !done){
 					LoadNewTexts();
 					
 					buttonSave.Enabled = true;
@@ -199,11 +199,11 @@ namespace Test
 						buttonSaveFrText.Enabled = false;
 					}
 					buttonView.Text = "Voir";
-					test = true;
+					done = true;
 					lastState = "Hidden";
 				}
 
-				if(mode.Equals("fr")&& textBoxJp.Visible && !test){
+				if(mode.Equals("fr")&& textBoxJp.Visible && !done){
 					LoadNewTexts();
 					
 					buttonSave.Enabled = true;
@@ -213,7 +213,7 @@ namespace Test
 						buttonSaveFrText.Enabled = true;
 					}
 					buttonView.Text = "Voir";
-					test = true;
+					done = true;
 					lastState = "Hidden";
 					return;
 				}
@@ -304,11 +304,11 @@ namespace Test
 				string content3 = content2.Substring(2);
 
 				int position2 = content3.IndexOf("detail(");
-				string fait= content3.Substring(position2,15);
+				string snippet= content3.Substring(position2,15);
 
 				// The code is the text between the first "(" and the next ")" of the extracted
 				// snippet.
-				code = fait.Split('(')[1].Split(')')[0];
+				code = snippet.Split('(')[1].Split(')')[0];
 			}catch{
 				error = true;
 			}
@@ -795,9 +795,7 @@ namespace Test
 				// Leaving edit mode reloads the entry currently shown from the history, which
 				// discards unsaved changes in the boxes and keeps the saved ones.
 				Vocab v = (Vocab)vocabALOld.ToArray().GetValue(vocabALOld.Count-1-history);
-				string hfr = v.fr;
-				string hjp = v.jp;
-				setTextBoxes(hfr, hjp);
+				setTextBoxes(v.fr, v.jp);
 
 				buttonSaveJpText.Enabled = false;
 				buttonSaveFrText.Enabled = false;
@@ -833,7 +831,7 @@ namespace Test
 		{
 			// The clock is paused while the save dialog is open, so time spent choosing a file is
 			// not counted.
-			myTimer.Stop();
+			timerClock.Stop();
 			//Save File Dialog stuff
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
 			//Filter only allows to to .txt (Text file)
@@ -854,9 +852,7 @@ namespace Test
 
 						for(int cmp = 0; cmp < vocabAL.Count;cmp++){
 							Vocab v = (Vocab)vocabAL.ToArray().GetValue(cmp);
-							string fr = v.fr;
-							string jp = v.jp;
-							sr.WriteLine( jp+","+fr);
+							sr.WriteLine( v.jp+","+v.fr);
 						}
 						sr.Close();
 						sr.Dispose();
@@ -867,7 +863,7 @@ namespace Test
 					MessageBox.Show("Une erreur s'est produite lors de la sauvegarde");
 				}
 			}
-			myTimer.Start();
+			timerClock.Start();
 		}
 
 		
@@ -976,7 +972,7 @@ namespace Test
 					buttonView.Text = txtbtn;
 				}
 			}else{
-				labelMode.Text =labelMode.Text = "Mode actuel : "+ProgConf.lang1;
+				labelMode.Text = "Mode actuel : "+ProgConf.lang1;
 				if(history != 0){
 					textBoxJp.Visible = true;
 					textBoxFr.Visible = true;
@@ -1015,31 +1011,31 @@ namespace Test
 
 			if(history == 0){
 				//Voir vientd'être activé
-				bool test = false;
-				if(mode.Equals("jp")&& !textBoxFr.Visible && !test){
+				bool done = false;
+				if(mode.Equals("jp")&& !textBoxFr.Visible && !done){
 					textBoxFr.Visible = true;
 					if(edition == 1){
 						buttonSaveFrText.Enabled = true;
 					}
 					
 					buttonView.Text = "Suivant";
-					test = true;
+					done = true;
 					lastState = "Shown";
 				}
 
-				if(mode.Equals("fr")&& !textBoxJp.Visible && !test){
+				if(mode.Equals("fr")&& !textBoxJp.Visible && !done){
 					textBoxJp.Visible = true;
 					if(edition == 1){
 						buttonSaveJpText.Enabled = true;
 					}
 
 					buttonView.Text = "Suivant";
-					test = true;
+					done = true;
 					lastState = "Shown";
 				}
 
 				//Suivant vient d'être activé
-				if(mode.Equals("jp")&& textBoxFr.Visible && !test){
+				if(mode.Equals("jp")&& textBoxFr.Visible && !done){
 					LoadNewTexts();
 					
 					buttonSave.Enabled = true;
@@ -1049,11 +1045,11 @@ namespace Test
 						buttonSaveFrText.Enabled = false;
 					}
 					buttonView.Text = "Voir";
-					test = true;
+					done = true;
 					lastState = "Hidden";
 				}
 
-				if(mode.Equals("fr")&& textBoxJp.Visible && !test){
+				if(mode.Equals("fr")&& textBoxJp.Visible && !done){
 					LoadNewTexts();
 					
 					buttonSave.Enabled = true;
@@ -1063,7 +1059,7 @@ namespace Test
 						buttonSaveFrText.Enabled = true;
 					}
 					buttonView.Text = "Voir";
-					test = true;
+					done = true;
 					lastState = "Hidden";
 					return;
 				}

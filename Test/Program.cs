@@ -56,7 +56,7 @@ namespace Test
                     line = sr.ReadLine();
                 }
             }
-            catch (Exception e)
+            catch
             {
 
             }
@@ -204,7 +204,7 @@ namespace Test
 
                     Application.EnableVisualStyles();
                     Application.SetCompatibleTextRenderingDefault(false);
-                    // Run blocks until Form1 closes; only then does Form2 open.
+                    // Run blocks until Form1 closes; only then does the configuration window open.
                     Application.Run(new Form1()); 
   
                     Application.Run(new ConfigTest.Form1()); 

@@ -21,7 +21,7 @@ public class QuizTests : InFolder
     void Reset(string list)
     {
         Write("config.cfg", "langue1=Japonais", "langue2=Francais", "InputFile=" + list, "OutputFile=critique.txt");
-        foreach (var name in new[] { "myTimer", "timerLabel", "timerDefilement" })
+        foreach (var name in new[] { "timerClock", "timerLabel", "timerDefilement" })
         {
             var field = typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static);
             ((Timer)field.GetValue(null)).Dispose();
