@@ -17,7 +17,7 @@ namespace ConfigTest
 		public String outputFile="";
 		public String lang1="";
 		public String lang2="";
-		public string currDir = Directory.GetCurrentDirectory().ToString();
+		public string currDir = Directory.GetCurrentDirectory();
 
 		/// <summary>
 		/// Config lines are read by position, not by key: line 1 is lang1, 2 is lang2, 3 the input
@@ -29,9 +29,9 @@ namespace ConfigTest
 			int i=0;
 			try{
 				//Lecture du fichier de configuration
-				using (StreamReader readIGN = new StreamReader("config.cfg", System.Text.Encoding.UTF8)) {
+				using (StreamReader readConfig = new StreamReader("config.cfg", System.Text.Encoding.UTF8)) {
 					try{
-						line = readIGN.ReadLine();
+						line = readConfig.ReadLine();
 						
 						while (line != null) {
 							i++;
@@ -51,13 +51,13 @@ namespace ConfigTest
 							if(i==4){
 								outputFile=parsed[1];
 							}	
-							line = readIGN.ReadLine();	
+							line = readConfig.ReadLine();	
 						}
 					}catch(Exception ){
 						MessageBox.Show("Une erreur s'est produite lors de la lecture du fichier \"config.cfg\"");
 					}
-					readIGN.Close();
-					readIGN.Dispose();
+					readConfig.Close();
+					readConfig.Dispose();
 				}
 			}catch (Exception ){
 				// Reached when config.cfg cannot be opened; the inner catch handles errors while
@@ -127,10 +127,7 @@ namespace ConfigTest
 				}
 				else
 				{
-					char s1_0 = s1[0];
-					char s2_0 = s2[0];
-
-					if (s1_0.Equals(s2_0)) {
+					if (s1[0].Equals(s2[0])) {
 						char[] delimiterChars1 = { Path.DirectorySeparatorChar };
 						String[] parsed = s1.Split(delimiterChars1);
 						String[] parsed1 = s2.Split(delimiterChars1);
@@ -210,13 +207,13 @@ namespace ConfigTest
 				// via the browse buttons.
 				if(File.Exists("config.cfg"))
 					File.Delete("config.cfg");
-				StreamWriter writeIGN = new StreamWriter("config.cfg",false, Encoding.UTF8);
-				writeIGN.WriteLine("langue1="+lang1);
-				writeIGN.WriteLine("langue2="+lang2);
-				writeIGN.WriteLine("InputFile="+inputFile);
-				writeIGN.WriteLine("OutputFile="+outputFile);
-				writeIGN.Close();
-				writeIGN.Dispose();
+				StreamWriter writeConfig = new StreamWriter("config.cfg",false, Encoding.UTF8);
+				writeConfig.WriteLine("langue1="+lang1);
+				writeConfig.WriteLine("langue2="+lang2);
+				writeConfig.WriteLine("InputFile="+inputFile);
+				writeConfig.WriteLine("OutputFile="+outputFile);
+				writeConfig.Close();
+				writeConfig.Dispose();
 				this.Close();
 				this.Dispose();
 
