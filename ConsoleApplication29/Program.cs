@@ -16,23 +16,23 @@ namespace ConsoleApplication29
             string OldFile = "";
             string NewFile = "";
             MessageBox.Show("Choisir une liste à convertir");
-            OpenFileDialog OldFilePath = new OpenFileDialog();
-            OldFilePath.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
-            OldFilePath.DefaultExt = ".txt";
-            if (OldFilePath.ShowDialog() == DialogResult.OK)
+            OpenFileDialog OldFileDialog = new OpenFileDialog();
+            OldFileDialog.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
+            OldFileDialog.DefaultExt = ".txt";
+            if (OldFileDialog.ShowDialog() == DialogResult.OK)
             {
-                OldFile = OldFilePath.FileName;
+                OldFile = OldFileDialog.FileName;
             }
             // A cancelled dialog leaves no path: the program ends without converting anything.
             if (OldFile == "")
                 return;
             MessageBox.Show("Créer un enregistrement pour la liste convertie");
-            SaveFileDialog NewFilePath = new SaveFileDialog();
-            NewFilePath.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
-            NewFilePath.DefaultExt = ".txt";
-            if (NewFilePath.ShowDialog() == DialogResult.OK)
+            SaveFileDialog NewFileDialog = new SaveFileDialog();
+            NewFileDialog.Filter = "Text Files (*.txt)|*.txt|CSV Files (*.csv)|*.csv";
+            NewFileDialog.DefaultExt = ".txt";
+            if (NewFileDialog.ShowDialog() == DialogResult.OK)
             {
-                NewFile = NewFilePath.FileName;
+                NewFile = NewFileDialog.FileName;
             }
             if (NewFile == "")
                 return;

@@ -53,8 +53,7 @@ namespace ConsoleApplication30
 
             while (ligne != null)
             {
-                string pline = ligne;
-                string[] bline = pline.Split(',');
+                string[] bline = ligne.Split(',');
                 string chaine = "";
 
                 for (int i = 1; i < bline.Length; i++)
