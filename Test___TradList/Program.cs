@@ -21,7 +21,7 @@ namespace Test___TradList
 
             string cheminWords = "";
             string cheminLanguage = "";
-            string cheminProgram = Directory.GetCurrentDirectory().ToString();
+            string cheminProgram = Directory.GetCurrentDirectory();
 
             MessageBox.Show("Choisir une liste à traduire");
             OpenFileDialog ofdFile = new OpenFileDialog();
@@ -155,12 +155,12 @@ namespace Test___TradList
                     if (!error)
                     {
                         double noTranslate = 0;
-                        double noTranlateFromFile = 0;
+                        double noTranslateFromFile = 0;
 
-                        foreach (string truc in alMotsAuDebut)
+                        foreach (string word in alMotsAuDebut)
                         {
                             i++;
-                            string translatedWord = SearchDico(truc);
+                            string translatedWord = SearchDico(word);
                             if (translatedWord == null)
                             {
                                 noTranslate++;
@@ -170,7 +170,7 @@ namespace Test___TradList
                                 string fileWord = (string)alMotsATraduire.ToArray().GetValue(i - 1);
                                 if (fileWord != "")
                                 {
-                                    noTranlateFromFile++;
+                                    noTranslateFromFile++;
                                     translatedWord = fileWord;
                                 }
                             }
@@ -179,7 +179,7 @@ namespace Test___TradList
                             {
                                 if (i % value == 0)
                                 {
-                                    double valeur = ((double)i / (double)alMotsAuDebut.Count) * 100;
+                                    double valeur = ((double)i / alMotsAuDebut.Count) * 100;
                                     Console.WriteLine(valeur.ToString("00") + "%");
                                 }
                             }
@@ -193,8 +193,8 @@ namespace Test___TradList
                         // fallbacks taken from the list. For example, 100 words with 30 not found
                         // and 10 taken from the list give 70.00, 10.00 and 80.00.
                         string translate = ((1 - noTranslate / alMotsAuDebut.Count) * 100).ToString("0.00");
-                        string translateFromFile = ((noTranlateFromFile / alMotsAuDebut.Count) * 100).ToString("0.00");
-                        string total = ((1 - noTranslate / alMotsAuDebut.Count + noTranlateFromFile / alMotsAuDebut.Count) * 100).ToString("0.00");
+                        string translateFromFile = ((noTranslateFromFile / alMotsAuDebut.Count) * 100).ToString("0.00");
+                        string total = ((1 - noTranslate / alMotsAuDebut.Count + noTranslateFromFile / alMotsAuDebut.Count) * 100).ToString("0.00");
 
                         swFileToWrite.Close();
                         swFileToWrite.Dispose();
@@ -214,7 +214,7 @@ namespace Test___TradList
             // word are joined by '/' into a single string.
             foreach (string line in alDico)
             {
-                bool test = false;
+                bool found = false;
                 // Contains is only a quick pre-filter. A match still has to equal the whole first
                 // token or the bracketed text.
                 if (line.Contains(word))
@@ -223,30 +223,26 @@ namespace Test___TradList
 
                     if (firstWord[0].Equals(word))
                     {
-                        try
-                        {
-                            test = true;
-                        }
-                        catch { }
+                        found = true;
                     }
                     else
                     {
                         try
                         {
                             // The bracketed form is the text between the first '[' and the next
-                            // ']'. A line with no brackets throws here, and the catch leaves test
+                            // ']'. A line with no brackets throws here, and the catch leaves found
                             // false.
                             string[] expression = line.Split('[');
                             string[] shortWord = expression[1].Split(']');
                             if (shortWord[0].Equals(word))
                             {
-                               test = true;
+                               found = true;
                             }
                         }
                         catch { }
                     }
 
-                    if(test)
+                    if(found)
                     {
                         if (result != null)
                             result += "/";
